@@ -1,0 +1,21 @@
+// Stand-in for CrossPlatformInputManager of Unity's Standard Assets: named virtual axes, 0 until
+// set.
+using System.Collections.Generic;
+
+namespace UnityStandardAssets.CrossPlatformInput
+{
+    public static class CrossPlatformInputManager
+    {
+        static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
+
+        public static void SetAxis(string name, float value)
+        {
+            axes[name] = value;
+        }
+
+        public static float GetAxis(string name)
+        {
+            return axes.TryGetValue(name, out float value) ? value : 0;
+        }
+    }
+}
