@@ -1,5 +1,5 @@
-// The start: plays Unity's part as the host. It builds the MainScreen scene, then runs one frame
-// for each line typed, printing what the game prints.
+// The start: plays Unity's part as the host. It builds and starts the MainScreen scene, then runs
+// one frame for each line typed, printing what the game prints.
 using System;
 using System.Globalization;
 using UnityEngine;

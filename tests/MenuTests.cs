@@ -6,7 +6,7 @@ public class MenuTests : GameTest
     public void MenuOpensInEnglishWithBestStageAndSoundSprites()
     {
         UnityEngine.PlayerPrefs.SetInt("best", 4);
-        Run("frame");
+        UnityEngine.Engine.Load("MainScreen");
 
         Assert.Equal("Best stage 4", Scenes.menu.bestText.text);
         Assert.Equal("Play", Scenes.menu.playText.text);

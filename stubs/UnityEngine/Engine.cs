@@ -19,16 +19,30 @@ namespace UnityEngine
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static HashSet<(MonoBehaviour, GameObject)> touching = new HashSet<(MonoBehaviour, GameObject)>();
 
-        // Destroys every object not kept by DontDestroyOnLoad and builds the scene.
+        // Destroys every object not kept by DontDestroyOnLoad, builds the scene and starts it.
         public static void Load(string name)
         {
             levelToLoad = null;
             foreach (GameObject go in objects.Where(o => !o.keep).ToList())
                 Object.Destroy(go);
             scenes[name]();
+            Begin();
         }
 
         public static void Frame()
+        {
+            Begin();
+            foreach (MonoBehaviour b in Behaviours())
+                if (b != null && b.gameObject.activeInHierarchy)
+                    Call(b, "Update");
+            Collide();
+            Input.EndFrame();
+            if (levelToLoad != null)
+                Load(levelToLoad);
+        }
+
+        // Awake for each behaviour not yet awake, then Start for each not yet started.
+        static void Begin()
         {
             foreach (MonoBehaviour b in Behaviours().Where(b => !b.awake))
             {
@@ -40,13 +54,6 @@ namespace UnityEngine
                 b.started = true;
                 Call(b, "Start");
             }
-            foreach (MonoBehaviour b in Behaviours())
-                if (b != null && b.gameObject.activeInHierarchy)
-                    Call(b, "Update");
-            Collide();
-            Input.EndFrame();
-            if (levelToLoad != null)
-                Load(levelToLoad);
         }
 
         static List<MonoBehaviour> Behaviours()
@@ -214,7 +221,7 @@ namespace UnityEngine
     {
         static string File
         {
-            get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Maze", "PlayerPrefs.txt"); }
+            get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "Maze", "PlayerPrefs.txt"); }
         }
 
         static Dictionary<string, int> Read()
