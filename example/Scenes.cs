@@ -3,6 +3,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
+using UnityStandardAssets.Characters.FirstPerson;
 using UnityStandardAssets.CrossPlatformInput;
 
 public static class Scenes
@@ -56,6 +57,8 @@ public static class Scenes
         maze.finish = new GameObject("Finish").transform;
 
         GameObject player = new GameObject("Player");
+        player.AddComponent<CharacterController>();
+        player.AddComponent<FirstPersonController>();
         playerFlag = player.AddComponent<PlayerFlag>();
         playerFlag.flag = Prefab(new GameObject("Flag"), "Flag", "Flag");
         maze.player = player.transform;
