@@ -21,15 +21,26 @@ public abstract class GameTest
     protected GameTest()
     {
         PlayerPrefs.DeleteAll();
-        if (MusicManager.Instance != null)
-            UnityEngine.Object.Destroy(MusicManager.Instance.gameObject);
         CultureInfo.CurrentUICulture = CultureInfo.GetCultureInfo("en-US");
         Input.touches = new Touch[0];
         CrossPlatformInputManager.SetAxis("Mouse Y", 0);
         Time.timeScale = 1;
-        MazeInfo.level = 1;
         Engine.quit = false;
+        OpenMenu();
+    }
+
+    // Opens the menu as a new run of the game does, reading PlayerPrefs anew.
+    protected static void OpenMenu()
+    {
+        if (MusicManager.Instance != null)
+            UnityEngine.Object.Destroy(MusicManager.Instance.gameObject);
         Engine.Load("MainScreen");
+    }
+
+    protected static void StartLevel(int level)
+    {
+        MazeInfo.level = level;
+        Engine.Load("Maze");
     }
 
     protected static void Run(params string[] lines)
