@@ -90,7 +90,6 @@ namespace UnityEngine
         public string text;
     }
 
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public class RequireComponent : Attribute
     {
         public RequireComponent(Type type)
