@@ -37,6 +37,10 @@ public class PlayerTests : GameTest
         Run("touch 1 Began 1700 100", "wait 100", "touch 1 Ended 1700 100");
         Assert.InRange(player.position.z, cell / 2 + 0.5f, cell / 2 + 0.6f);
         Assert.Equal(cell, player.position.x, 3);
+
+        float z = player.position.z;
+        Run("touch 2 Began 1000 900", "touch 3 Began 1700 400", "touch 3 Moved 1000 400", "touch 3 Ended 1000 400", "wait 10");
+        Assert.Equal(z + 0.2f, player.position.z, 3);
     }
 
     [Fact]

@@ -11,6 +11,7 @@ namespace UnityStandardAssets.CrossPlatformInput
     public class LeftButton : MonoBehaviour
     {
         private RectTransform rect;
+        private int fingerId = -1;
 
         private void Awake()
         {
@@ -37,19 +38,21 @@ namespace UnityStandardAssets.CrossPlatformInput
                 for (int i = 0; i < t; i++)
                 {
 
-                    if (RectTransformUtility.RectangleContainsScreenPoint(rect, Input.touches[i].position))
+                    if (RectTransformUtility.RectangleContainsScreenPoint(rect, Input.touches[i].position) || Input.touches[i].fingerId == fingerId)
                     {
                         if(Input.touches[i].phase == TouchPhase.Began)
                         {
                             
                             CrossPlatformInputManager.SetAxis("Mouse X", -1);
+                            fingerId = Input.touches[i].fingerId;
                         }
-                       // A release clears the axis only when the lifted touch is still inside the
-                       // rect.
-                       if (Input.touches[i].phase == TouchPhase.Ended)
+                       // A release or cancel clears the axis inside the rect, or wherever the touch
+                       // that began here ends.
+                       if (Input.touches[i].phase == TouchPhase.Ended || Input.touches[i].phase == TouchPhase.Canceled)
                           {
                               
                                 CrossPlatformInputManager.SetAxis("Mouse X", 0);
+                                fingerId = -1;
                           }
                       
                     }

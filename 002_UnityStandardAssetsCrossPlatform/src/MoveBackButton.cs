@@ -12,6 +12,7 @@ namespace UnityStandardAssets.CrossPlatformInput
     {
         private RectTransform rect;
         private int kostil;
+        private int fingerId = -1;
 
         private void Awake()
         {
@@ -37,7 +38,7 @@ namespace UnityStandardAssets.CrossPlatformInput
                 for (int i = 0; i < t; i++)
                 {
 
-                    if (RectTransformUtility.RectangleContainsScreenPoint(rect, Input.touches[i].position)) 
+                    if (RectTransformUtility.RectangleContainsScreenPoint(rect, Input.touches[i].position) || Input.touches[i].fingerId == fingerId)
 
                     {
                         
@@ -46,6 +47,7 @@ namespace UnityStandardAssets.CrossPlatformInput
                         {
 
                             CrossPlatformInputManager.SetAxis("Vertical", -1 );
+                            fingerId = Input.touches[i].fingerId;
 
                         }
                         // Canceled is treated like Ended, so a touch the system drops also stops
@@ -55,10 +57,12 @@ namespace UnityStandardAssets.CrossPlatformInput
                             
                           
                             CrossPlatformInputManager.SetAxis("Vertical", 0);
+                            fingerId = -1;
                         }
                         if (Input.touches[i].phase == TouchPhase.Ended )
                         {
                             CrossPlatformInputManager.SetAxis("Vertical", 0);
+                            fingerId = -1;
                         }
                         
                          

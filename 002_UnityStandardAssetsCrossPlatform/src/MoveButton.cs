@@ -12,6 +12,7 @@ namespace UnityStandardAssets.CrossPlatformInput
     {
         private RectTransform rect;
         private int kostil;
+        private int fingerId = -1;
 
         private void Awake()
         {
@@ -37,13 +38,14 @@ namespace UnityStandardAssets.CrossPlatformInput
                 for (int i = 0; i < t; i++)
                 {
 
-                    if (RectTransformUtility.RectangleContainsScreenPoint(rect, Input.touches[i].position))
+                    if (RectTransformUtility.RectangleContainsScreenPoint(rect, Input.touches[i].position) || Input.touches[i].fingerId == fingerId)
                     {
                        
                         if(Input.touches[i].phase == TouchPhase.Began)
                         {
                             
                             CrossPlatformInputManager.SetAxis("Vertical", 1);
+                            fingerId = Input.touches[i].fingerId;
                             
                         }
                        // A canceled touch never reaches Ended, so it must clear the axis here too.
@@ -51,11 +53,13 @@ namespace UnityStandardAssets.CrossPlatformInput
                           {
                              
                                 CrossPlatformInputManager.SetAxis("Vertical", 0);
+                                fingerId = -1;
                             
                           }
                         if (Input.touches[i].phase == TouchPhase.Ended)
                         {
                             CrossPlatformInputManager.SetAxis("Vertical", 0);
+                            fingerId = -1;
                         }
 
                     }

@@ -7,6 +7,7 @@ namespace UnityStandardAssets.CrossPlatformInput
     public class RightButton : MonoBehaviour
     {
         private RectTransform rect;
+        private int fingerId = -1;
         private void Awake()
         {
             rect = GetComponent<RectTransform>();
@@ -25,17 +26,19 @@ namespace UnityStandardAssets.CrossPlatformInput
             {
                 for (int i = 0; i < touchCount; i++)
                 {
-                    // Only touches inside this rect change the axis; one that ends outside leaves
-                    // it at 1 until every finger lifts.
-                    if(RectTransformUtility.RectangleContainsScreenPoint(rect,Input.touches[i].position))
+                    // Touches inside this rect change the axis, and so does the end of the touch
+                    // that began here, wherever it lifts.
+                    if(RectTransformUtility.RectangleContainsScreenPoint(rect,Input.touches[i].position) || Input.touches[i].fingerId == fingerId)
                     {
                         if (Input.touches[i].phase == TouchPhase.Began)
                         {
                             CrossPlatformInputManager.SetAxis("Mouse X", 1f);
+                            fingerId = Input.touches[i].fingerId;
                         }
-                        else if (Input.touches[i].phase == TouchPhase.Ended)
+                        else if (Input.touches[i].phase == TouchPhase.Ended || Input.touches[i].phase == TouchPhase.Canceled)
                         {
                             CrossPlatformInputManager.SetAxis("Mouse X", 0f);
+                            fingerId = -1;
                         }
                     }
                 }
