@@ -20,9 +20,8 @@ public class PlayerFlag : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		// The F key checks only the flag count; SetFlag also refuses while paused or after the
-		// level ends.
-		if (Input.GetKeyDown (KeyCode.F) && gc.GetFlagNumber() > 0) {
+		// The F key, like SetFlag, refuses while paused or after the level ends.
+		if (Input.GetKeyDown (KeyCode.F) && !gc.IsPause () && !gc.IsEndLevel() && gc.GetFlagNumber() > 0) {
 			Transform f = Instantiate (flag);
 			f.position = new Vector3 (player.position.x, -0.5f, player.position.z);
 
