@@ -53,6 +53,10 @@ public class MainScreenController : MonoBehaviour {
 
 	}
 
+	void OnDestroy() {
+		LanguageManager.Instance.OnChangeLanguage -= OnChangeLanguage;
+	}
+
 	void Update() {
 		if (Input.GetKeyDown(KeyCode.Escape)) {
 			Application.Quit ();

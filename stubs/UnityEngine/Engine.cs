@@ -61,7 +61,7 @@ namespace UnityEngine
             return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
         }
 
-        // Awake, Start, Update and OnCollisionEnter are found by name, private or not.
+        // Awake, Start, Update, OnCollisionEnter and OnDestroy are found by name, private or not.
         static MethodInfo Method(MonoBehaviour b, string name)
         {
             if (!methods.TryGetValue((b.GetType(), name), out MethodInfo m))
@@ -69,7 +69,7 @@ namespace UnityEngine
             return m;
         }
 
-        static void Call(MonoBehaviour b, string name, params object[] args)
+        internal static void Call(MonoBehaviour b, string name, params object[] args)
         {
             Method(b, name)?.Invoke(b, args);
         }

@@ -52,6 +52,9 @@ namespace UnityEngine
 
         public static void Destroy(Object obj)
         {
+            if (obj is GameObject go)
+                foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>().Where(b => b.awake))
+                    Engine.Call(b, "OnDestroy");
             obj.destroyed = true;
             Engine.objects.Remove(obj as GameObject);
         }
