@@ -186,9 +186,8 @@ namespace UnityStandardAssets.Characters.FirstPerson
 
             angleX = Mathf.Clamp (angleX, MinimumX, MaximumX);
 
-			// 0.017453293 equals Mathf.Deg2Rad. For example, 100° clamps to 90° and x becomes
-			// tan(45°) = 1.
-			q.x = Mathf.Tan(0.5f * 0.017453293f * angleX);
+			// For example, 100° clamps to 90° and x becomes tan(45°) = 1.
+			q.x = Mathf.Tan(0.5f * Mathf.Deg2Rad * angleX);
             return q;
         }
     }
