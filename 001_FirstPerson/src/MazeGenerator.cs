@@ -330,7 +330,6 @@ public class MazeGenerator : MonoBehaviour
 		// Start tile (1,1) is pushed before CreateMaze because its loop runs only while the stack
 		// is non-empty.
 		Maze = CreateMaze (); //Actually create the maze
-		int size = Maze.GetUpperBound (0);
 
 		//Generates the maze
 		float x = UnityEngine.Random.Range (2f, 8f);
