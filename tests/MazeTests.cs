@@ -163,6 +163,7 @@ public class MazeTests : GameTest
         Vector3 start = ball.position;
         Run("frame");
         float step = ball.position.x - start.x;
+        float stepZ = ball.position.z - start.z;
         Assert.NotEqual(0, step);
 
         Time.timeScale = 0;
@@ -175,11 +176,13 @@ public class MazeTests : GameTest
         Run("frame");
         float before = ball.position.x;
         Run("frame");
-        Assert.Equal(-step, ball.position.x - before, 4);
+        Assert.Equal(-step, ball.position.x - before, 0.0001f);
 
         Run("wait 50");
-        before = ball.position.x;
+        Vector3 last = ball.position;
         Run("frame");
-        Assert.NotEqual(Math.Abs(step), Math.Abs(ball.position.x - before), 4);
+        // A new direction, not the first one reversed by a bounce.
+        Assert.True(Math.Abs(Math.Abs(ball.position.x - last.x) - Math.Abs(step)) > 0.0001f
+            || Math.Abs(Math.Abs(ball.position.z - last.z) - Math.Abs(stepZ)) > 0.0001f);
     }
 }
